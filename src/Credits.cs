@@ -1,0 +1,16 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+
+public class Credits : MonoBehaviour
+{
+	public void Start() {
+	    StartCoroutine(WaitAndLoad(27f, "MainMenu"));
+	}
+
+	public IEnumerator WaitAndLoad(float value, string scene) {
+		yield return new WaitForSeconds(value);
+		Application.LoadLevel(scene);
+	}
+}

@@ -1,0 +1,15 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Intro : MonoBehaviour
+{
+    public void Start() {
+	    StartCoroutine(WaitAndLoad(35f, "TUTO_LEGS"));
+	}
+
+	public IEnumerator WaitAndLoad(float value, string scene) {
+		yield return new WaitForSeconds(value);
+		Application.LoadLevel(scene);
+	}
+}
