@@ -13,7 +13,6 @@ public class Arms : MonoBehaviour
     {
         if (player.GetComponent<BoxCollider2D>().IsTouching(armsCollider)) {
             playerPosition = player.transform.position;
-            player.SetActive(false);
             player_w_arms.transform.position = playerPosition;
             GameObject.Find("Player_w_arms").GetComponent<SpriteRenderer>().enabled = true;
             GameObject.Find("Player_w_arms").GetComponent<BoxCollider2D>().enabled = true;
@@ -25,6 +24,7 @@ public class Arms : MonoBehaviour
             GameObject.Find("Player_without_arms").GetComponent<Move>().enabled = false;
             GameObject.Find("Player_without_arms").GetComponent<Animator>().enabled = false;
             GameObject.Find("Player_without_arms").GetComponentInChildren<Camera>().enabled = false;
+            player.SetActive(false);
             GameObject.Find("Player_w_arms").GetComponent<Move>().arms = true;
             arms.SetActive(false);
         }

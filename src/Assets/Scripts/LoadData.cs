@@ -54,6 +54,8 @@ public class LoadData : MonoBehaviour
             GameObject.Find("Player_w_arms").GetComponent<Move>().head = false;
             GameObject.Find("Player_without_arms").GetComponent<Move>().head = false;
         }
+        GameObject.Find("Player_w_arms").GetComponent<Move>().armor = armor==1;
+        GameObject.Find("Player_without_arms").GetComponent<Move>().armor = armor==1;
         if (jetPack==1) {
             GameObject.Find("JetPack").GetComponent<SpriteRenderer>().enabled = true; 
             GameObject.Find("Player_w_arms").GetComponent<Move>().jetPack = true;

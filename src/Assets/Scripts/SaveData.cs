@@ -27,19 +27,19 @@ public class SaveData : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        players = GameObject.FindGameObjectsWithTag("Player");
+        if (players.Length >= 1) {
+            for (int i=0;i<players.Length;i++) {
+                if (players[i].GetComponent<BoxCollider2D>().enabled) {
+                    player = players[i];
+                    break;
+                }
+            }
+        }
+        playerCollider = player.GetComponent<BoxCollider2D>();
         if (playerCollider.IsTouching(cubeCollider)){
             scene = SceneManager.GetActiveScene();
             PlayerPrefs.SetInt(scene.name, 1);
-            players = GameObject.FindGameObjectsWithTag("Player");
-            if (players.Length >= 1) {
-                for (int i=0;i<players.Length;i++) {
-                    if (players[i].GetComponent<BoxCollider2D>().enabled) {
-                        player = players[i];
-                        break;
-                    }
-                }
-            }
-            playerCollider = player.GetComponent<BoxCollider2D>();
             Move playerMove = player.GetComponent<Move>();
             if (playerMove.jetPack) {
                 PlayerPrefs.SetInt("jetPack", 1);

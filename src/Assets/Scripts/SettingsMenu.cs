@@ -20,10 +20,12 @@ public class SettingsMenu : MonoBehaviour
     {
         Debug.Log("Change Music Volume");
         audioMixer.SetFloat("musicVolume", volume * -80);
+        PlayerPrefs.SetFloat("musicVolume", volume);
     }
 
     public void SetSfxVolume(float volume)
     {
         audioMixer.SetFloat("sfxVolume", volume * -80);
+        PlayerPrefs.SetFloat("sfxVolume", volume);
     }
 }
