@@ -80,6 +80,7 @@ public static class Scenes
     static void Level(string name)
     {
         Box("Ground", 0, -1, 100, 1);
+        // LoadData comes first, so that its Start chooses the rig before the other scripts look for the player.
         if (name != "TUTO_LEGS")
             new GameObject("LoadData").AddComponent<LoadData>();
         var withoutArms = Rig("Player_without_arms");
