@@ -9,7 +9,6 @@ public class ChangeLevel : MonoBehaviour
     private GameObject player;
     public AudioSource tada;
     private bool playSound;
-    private float time;
     void Start()
     {
         players = GameObject.FindGameObjectsWithTag("Player");
@@ -38,7 +37,6 @@ public class ChangeLevel : MonoBehaviour
         }
         playerCollider = player.GetComponent<BoxCollider2D>();
         if (playerCollider.IsTouching(cubeCollider)){
-            float playSong = tada.clip.length;
             tada.PlayOneShot(tada.clip);
             playSound = true; 
             cubeCollider.enabled = false;

@@ -13,7 +13,6 @@ public class LoadLevelsData : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Scene scene = SceneManager.GetActiveScene();
         int n = SceneManager.sceneCountInBuildSettings;
         for (int i = 0; i < n; i++){
             var fileName = Path.GetFileNameWithoutExtension(SceneUtility.GetScenePathByBuildIndex(i));
