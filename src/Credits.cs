@@ -9,8 +9,8 @@ public class Credits : MonoBehaviour
 	    StartCoroutine(WaitAndLoad(27f, "MainMenu"));
 	}
 
-	public IEnumerator WaitAndLoad(float value, string scene) {
-		yield return new WaitForSeconds(value);
+	public IEnumerator WaitAndLoad(float seconds, string scene) {
+		yield return new WaitForSeconds(seconds);
 		Application.LoadLevel(scene);
 	}
 }

@@ -8,8 +8,8 @@ public class Intro : MonoBehaviour
 	    StartCoroutine(WaitAndLoad(35f, "TUTO_LEGS"));
 	}
 
-	public IEnumerator WaitAndLoad(float value, string scene) {
-		yield return new WaitForSeconds(value);
+	public IEnumerator WaitAndLoad(float seconds, string scene) {
+		yield return new WaitForSeconds(seconds);
 		Application.LoadLevel(scene);
 	}
 }
